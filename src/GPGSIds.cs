@@ -1,0 +1,4 @@
+// This file is auto-generated. Modifications to it will be lost!
+public static class GPGSIds {
+  public const string leaderboard_high_score = "YOUR_LEADERBOARD_ID";
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Deserialized through HighScoreBinder, which accepts only this type.
+/// </summary>
+[System.Serializable]
+public class HighScore {
+    public int highScore;
+}
