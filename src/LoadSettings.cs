@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 
 public class LoadSettings : MonoBehaviour
 {
@@ -16,12 +17,18 @@ public class LoadSettings : MonoBehaviour
 			Settings data = new Settings ();
 			data.muteMusic = false;
 			data.mute = false;
-			File.WriteAllText (Application.persistentDataPath + "MuteData", JsonUtility.ToJson (data));
+			BinaryFormatter formatter = new BinaryFormatter ();
+			FileStream stream = File.Create (Application.persistentDataPath + "MuteData");
+			formatter.Serialize (stream, data);
+			stream.Close ();
 			mute = false;
 			muteMusic = false;
 		}  else if (File.Exists (Application.persistentDataPath + "MuteData")) {
 			// If the "MuteData" file exists-> read the file.
-			Settings data = JsonUtility.FromJson<Settings> (File.ReadAllText (Application.persistentDataPath + "MuteData"));
+			BinaryFormatter formatter = new BinaryFormatter ();
+			FileStream stream = File.Open (Application.persistentDataPath + "MuteData", FileMode.Open);
+			Settings data = (Settings)formatter.Deserialize (stream);
+			stream.Close ();
 			// Take mute info from file and EQUATE this to static variable we will want to call in any scene
 			muteMusic = data.muteMusic;
 			mute = data.mute;
