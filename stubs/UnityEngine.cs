@@ -331,7 +331,7 @@ public static class Engine {
     }
 
     /// <summary>Runs a script's code; what it throws is logged, as Unity does, and the frame goes on.</summary>
-    public static void Run(string where, Action action) {
+    internal static void Run(string where, Action action) {
         try {
             action();
         } catch (Exception e) {
