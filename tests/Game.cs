@@ -10,7 +10,7 @@ using UnityEngine.UI;
 using Xunit;
 
 static class Game {
-    static readonly List<(FieldInfo field, object value)> fresh = new[] { typeof(Fire), typeof(GameObject), typeof(Program) }
+    static readonly List<(FieldInfo field, object value)> fresh = new[] { typeof(Fire), typeof(GameObject) }
         .SelectMany(t => t.Assembly.GetTypes()).Where(t => !t.ContainsGenericParameters)
         .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
         .Where(f => !f.IsInitOnly && !f.IsLiteral).Select(f => (f, f.GetValue(null))).ToList();
