@@ -17,7 +17,7 @@ public class Object {
     /// <summary>Takes effect at the end of the frame.</summary>
     public static void Destroy(Object obj) => Engine.destroyed.Add((GameObject)obj);
 
-    /// <summary>Copies the prefab with its components and their values into the scene.</summary>
+    /// <summary>Copies the prefab with its components and their values into the scene; boxes don't turn, so rotation is unused.</summary>
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) {
         var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
         copy.SetActive(original.activeSelf);
@@ -28,7 +28,6 @@ public class Object {
             copy.components.Add(clone);
         }
         copy.transform.position = position;
-        copy.transform.rotation = rotation;
         Engine.roots.Add(copy);
         return copy;
     }
@@ -70,7 +69,6 @@ public class Component : Object {
 
 public class Transform : Component {
     public Vector3 position;
-    public Quaternion rotation;
     internal readonly List<Transform> children = new();
     Transform parentTransform;
 
@@ -183,7 +181,7 @@ public static class Random {
 
 /// <summary>Scaled by timeScale: time and timeSinceLevelLoad stand still at 0.</summary>
 public static class Time {
-    public static float time, deltaTime, timeSinceLevelLoad, timeScale = 1;
+    public static float time, timeSinceLevelLoad, timeScale = 1;
 }
 
 public static class Application {
@@ -253,7 +251,6 @@ public static class Engine {
         SceneManager.LoadPending();
         frame++;
         float dt = Time.timeScale / Application.targetFrameRate;
-        Time.deltaTime = dt;
         Time.time += dt;
         Time.timeSinceLevelLoad += dt;
         var scripts = Scripts();
