@@ -130,8 +130,7 @@ public class ButtonControllerScript : MonoBehaviour {
         // from LoadSettings.
         LoadSettings.mute = mute;
         BinaryFormatter formatter = new BinaryFormatter();
-        // The file name is appended to persistentDataPath with no separator.
-        FileStream stream = File.Create(Application.persistentDataPath + "MuteData");
+        FileStream stream = File.Create(Path.Combine(Application.persistentDataPath, "MuteData"));
         Settings data = new Settings();
         data.mute = mute;
         data.muteMusic = LoadSettings.muteMusic;
@@ -147,7 +146,7 @@ public class ButtonControllerScript : MonoBehaviour {
             LoadSettings.muteMusic = false;
         }
         BinaryFormatter formatter = new BinaryFormatter();
-        FileStream stream = File.Create(Application.persistentDataPath + "MuteData");
+        FileStream stream = File.Create(Path.Combine(Application.persistentDataPath, "MuteData"));
         Settings data = new Settings();
         data.muteMusic = LoadSettings.muteMusic;
         data.mute = LoadSettings.mute;
@@ -247,11 +246,11 @@ public class ButtonControllerScript : MonoBehaviour {
             if(Skin_Manager_Script.skinChoice == 0) {
                 Skin_Manager_Script.instance.skinToggles[13].isOn = true; 
             }
-            else if(Skin_Manager_Script.skinChoice == i) {
-                Skin_Manager_Script.instance.skinToggles[(Skin_Manager_Script.skinChoice -1)].isOn = true;
+            else if(Skin_Manager_Script.skinChoice == i + 1) {
+                Skin_Manager_Script.instance.skinToggles[i].isOn = true;
             }
             else {
-                Skin_Manager_Script.instance.skinToggles[(Skin_Manager_Script.skinChoice -1)].isOn = false;
+                Skin_Manager_Script.instance.skinToggles[i].isOn = false;
             }
         }
     }

@@ -40,11 +40,11 @@ public class Fire : MonoBehaviour {
     void Start () {
 
 		// Missing file means a score of 0.
-		if(File.Exists(Application.persistentDataPath + "PlayerData")) {
+		if(File.Exists(Path.Combine(Application.persistentDataPath, "PlayerData"))) {
             BinaryFormatter formatter = new BinaryFormatter();
             // Restricts deserialization to HighScore; any other type in the file throws.
             formatter.Binder = new HighScoreBinder();
-            FileStream stream = File.Open(Application.persistentDataPath + "PlayerData", FileMode.Open);
+            FileStream stream = File.Open(Path.Combine(Application.persistentDataPath, "PlayerData"), FileMode.Open);
             HighScore data = (HighScore)formatter.Deserialize(stream);
             stream.Close();
             highScore = data.highScore;
@@ -179,7 +179,7 @@ public class Fire : MonoBehaviour {
 			// Only a higher score overwrites the file and reports to the leaderboard.
 			if(Player.score > highScore) {
 				BinaryFormatter formatter = new BinaryFormatter();
-            	FileStream stream = File.Create(Application.persistentDataPath + "PlayerData");
+            	FileStream stream = File.Create(Path.Combine(Application.persistentDataPath, "PlayerData"));
             
             	HighScore data = new HighScore();
             	data.highScore = Player.score;

@@ -14,9 +14,9 @@ public class LanguageChanger : MonoBehaviour
 
 	void Start ()
 	{
-		if (File.Exists (Application.persistentDataPath + "Language")) {
+		if (File.Exists (Path.Combine (Application.persistentDataPath, "Language"))) {
 			// If the "Language" file exists -> read the file.
-			Language data = JsonUtility.FromJson<Language> (File.ReadAllText (Application.persistentDataPath + "Language"));
+			Language data = JsonUtility.FromJson<Language> (File.ReadAllText (Path.Combine (Application.persistentDataPath, "Language")));
 			// Take language info from file and EQUATE this to language choice
 			languageChoice = data.languageChoice;
 			SwapLanguageInGame();
@@ -73,7 +73,7 @@ public class LanguageChanger : MonoBehaviour
 		Language data = new Language ();
 		data.languageChoice = languageChoice;
 		// Write the data into the file.
-		File.WriteAllText (Application.persistentDataPath + "Language", JsonUtility.ToJson (data));
+		File.WriteAllText (Path.Combine (Application.persistentDataPath, "Language"), JsonUtility.ToJson (data));
 	}
 
 	public void SwapLanguageInGame(){

@@ -13,20 +13,20 @@ public class LoadSettings : MonoBehaviour
 	void Start ()
 	{	
 		// If there is no file called "MuteData"
-		if (!File.Exists (Application.persistentDataPath + "MuteData")) {
+		if (!File.Exists (Path.Combine (Application.persistentDataPath, "MuteData"))) {
 			Settings data = new Settings ();
 			data.muteMusic = false;
 			data.mute = false;
 			BinaryFormatter formatter = new BinaryFormatter ();
-			FileStream stream = File.Create (Application.persistentDataPath + "MuteData");
+			FileStream stream = File.Create (Path.Combine (Application.persistentDataPath, "MuteData"));
 			formatter.Serialize (stream, data);
 			stream.Close ();
 			mute = false;
 			muteMusic = false;
-		}  else if (File.Exists (Application.persistentDataPath + "MuteData")) {
+		}  else if (File.Exists (Path.Combine (Application.persistentDataPath, "MuteData"))) {
 			// If the "MuteData" file exists-> read the file.
 			BinaryFormatter formatter = new BinaryFormatter ();
-			FileStream stream = File.Open (Application.persistentDataPath + "MuteData", FileMode.Open);
+			FileStream stream = File.Open (Path.Combine (Application.persistentDataPath, "MuteData"), FileMode.Open);
 			Settings data = (Settings)formatter.Deserialize (stream);
 			stream.Close ();
 			// Take mute info from file and EQUATE this to static variable we will want to call in any scene

@@ -36,9 +36,9 @@ public class Skin_Manager_Script : MonoBehaviour
 			checkPurchase ();
 		}
 		// on Start Check if Game has saved prior to file name "Skin".
-		if (File.Exists (Application.persistentDataPath + "Skin")) {
+		if (File.Exists (Path.Combine (Application.persistentDataPath, "Skin"))) {
 			// If exists then read that file called "Skin" into the Save Data class
-			SkinData data = JsonUtility.FromJson<SkinData> (File.ReadAllText (Application.persistentDataPath + "Skin"));
+			SkinData data = JsonUtility.FromJson<SkinData> (File.ReadAllText (Path.Combine (Application.persistentDataPath, "Skin")));
 			// Take the skinChoice variable and save it into the static skinChoice.
 			// You can use the static variable from script to script
 			// This will allow us to load our skin selection every time the game opens
@@ -255,7 +255,7 @@ public class Skin_Manager_Script : MonoBehaviour
 		SkinData data = new SkinData ();
 		data.skinChoice = skinChoice;
 		data.itemBought = itemBought;
-		File.WriteAllText (Application.persistentDataPath + "Skin", JsonUtility.ToJson (data));
+		File.WriteAllText (Path.Combine (Application.persistentDataPath, "Skin"), JsonUtility.ToJson (data));
 	}
 
 }

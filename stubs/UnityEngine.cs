@@ -187,11 +187,11 @@ public static class Time {
 public static class Application {
     public static int targetFrameRate = 60;
 
-    /// <summary>The GAME_SAVE_PATH setting, or a folder under the temporary folder; file names are appended as they are.</summary>
+    /// <summary>The GAME_SAVE_PATH setting, or a folder under the temporary folder; the folder is made if it is missing.</summary>
     public static string persistentDataPath {
         get {
             var path = Environment.GetEnvironmentVariable("GAME_SAVE_PATH") ?? Path.Combine(Path.GetTempPath(), "game-saves") + "/";
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path + "_")));
+            Directory.CreateDirectory(path);
             return path;
         }
     }

@@ -21,7 +21,7 @@ static class Game {
     public static string Log => log.ToString();
 
     public static void Start() {
-        saves = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")) + "/";
+        saves = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Restart();
     }
 

@@ -40,7 +40,7 @@ public class JobTests {
 
     [Fact]
     public void LanguageIsSavedAndFollowedInMain() {
-        Assert.False(File.Exists(saves + "Language"));
+        Assert.False(File.Exists(Path.Combine(saves, "Language")));
         Assert.NotNull(Find("PlayLabelEnglish"));
         Do("tap Settings", "tap Language", "tap Spanish");
         Assert.Null(Find("PlayLabelEnglish"));
@@ -72,6 +72,7 @@ public class JobTests {
         Do("tap Skins", "tap Pink", "tap NextPage");
         Assert.Null(Find("SkinPage0"));
         Do("tap PreviousPage");
+        Assert.True(File.Exists(Path.Combine(saves, "Skin")));
         Restart();
         Do("tap Skins");
         Assert.True(Script<Toggle>("Pink").isOn);
@@ -151,18 +152,18 @@ public class JobTests {
         Do("tap Play");
         Until(() => Player.score == 2, "Fruit");
         UntilGameOver();
-        var saved = File.ReadAllBytes(saves + "PlayerData");
+        var saved = File.ReadAllBytes(Path.Combine(saves, "PlayerData"));
         Do("tap Retry");
         UntilGameOver();
         Assert.Equal("High Score: 2", Text("HighScore"));
-        Assert.Equal(saved, File.ReadAllBytes(saves + "PlayerData"));
+        Assert.Equal(saved, File.ReadAllBytes(Path.Combine(saves, "PlayerData")));
         Do("tap MainMenu", "tap Leaderboards");
         Assert.Contains("YOUR_LEADERBOARD_ID: 2", Log);
     }
 
     [Fact]
     public void SaveOfAnotherTypeIsRefusedAndTheGameGoesOn() {
-        using (var stream = File.Create(saves + "PlayerData")) new BinaryFormatter().Serialize(stream, new Settings());
+        using (var stream = File.Create(Path.Combine(saves, "PlayerData"))) new BinaryFormatter().Serialize(stream, new Settings());
         Do("tap Play");
         Assert.Contains("SerializationException in Fire.Start", Log);
         Until(() => Player.score == 1, "Fruit");
