@@ -225,9 +225,9 @@ public class ButtonControllerScript : MonoBehaviour {
     /// <summary>
     /// No bounds check: the page buttons must not allow moving past either end of skinMenuArray.
     /// </summary>
-    public void changePage(bool b) {
+    public void changePage(bool next) {
         click.Play();
-        if(b == true) {
+        if(next == true) {
             skinMenuArray[currentPage].SetActive(false);
             currentPage++;
             skinMenuArray[currentPage].SetActive(true);

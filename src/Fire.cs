@@ -80,12 +80,12 @@ public class Fire : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// a selects the zone camera, 0 to 2; other values leave dropZone unchanged, and GameOver later
+	/// zone selects the zone camera, 0 to 2; other values leave dropZone unchanged, and GameOver later
 	/// disables it.
 	/// </summary>
-	public void FruitDrop(int a) {
+	public void FruitDrop(int zone) {
 		mainCamera.enabled = false;
-		switch(a) {
+		switch(zone) {
 			case 0:
 				gameOverSound.Play();
 				zone1Camera.enabled = true;

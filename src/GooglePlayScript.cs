@@ -28,9 +28,9 @@ public class GooglePlayScript : MonoBehaviour {
         });
     }
 
-	public static void AddScoreToLeaderboard(string leaderboradId, long score) {
+	public static void AddScoreToLeaderboard(string leaderboardId, long score) {
         // Failures are ignored, so a failed report is not retried.
-        Social.ReportScore(score, leaderboradId, (bool success) => {
+        Social.ReportScore(score, leaderboardId, (bool success) => {
         });
     }
 

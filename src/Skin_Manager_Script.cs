@@ -153,99 +153,99 @@ public class Skin_Manager_Script : MonoBehaviour
 		this.enabled = true;
 	}
 
-	public void NinjaSkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void NinjaSkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 13;
 			SaveSkin ();
 		}
 	}
 
-	public void DerpSkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void DerpSkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 12;
 			SaveSkin ();
 		}
 	}
 
-	public void SubmergedSkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void SubmergedSkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 11;
 			SaveSkin ();
 		}
 	}
 
-	public void SpiritSkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void SpiritSkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 10;
 			SaveSkin ();
 		}
 	}
 
-	public void SpectralSkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void SpectralSkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 9;
 			SaveSkin ();
 		}
 	}
 
-	public void GreySkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void GreySkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 8;
 			SaveSkin ();
 		}
 	}
 
-	public void WhiteSkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void WhiteSkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 7;
 			SaveSkin ();
 		}
 	}
 
-	public void BlackSkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void BlackSkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 6;
 			SaveSkin ();
 		}
 	}
 				
-	public void PurpleSkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void PurpleSkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 5;
 			SaveSkin ();
 		}
 	}
 
-	public void YellowSkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void YellowSkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 4;
 			SaveSkin ();
 		}
 	}
 
-	public void GreenSkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void GreenSkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 3;
 			SaveSkin ();
 		}
 	}
 
-	public void BlueSkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void BlueSkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 2;
 			SaveSkin ();
 		}
 	}
 
-	public void PinkSkinChoice (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void PinkSkinChoice (bool choice){
+		if (choice == true) {
 			skinChoice = 1;
 			SaveSkin ();
 		}
 	}
 
-	public void DefaultSkin (bool theOutEyeRoll){
-		if (theOutEyeRoll == true) {
+	public void DefaultSkin (bool choice){
+		if (choice == true) {
 			skinChoice = 0;
 			SaveSkin ();
 		}
