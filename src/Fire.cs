@@ -186,7 +186,7 @@ public class Fire : MonoBehaviour {
 
             	formatter.Serialize(stream, data);
             	stream.Close();
-				GooglePlayScript.AddScoreToLeaderboard("YOUR_LEADERBOARD_ID", Player.score);
+				GooglePlayScript.AddScoreToLeaderboard(GPGSIds.leaderboard_high_score, Player.score);
 			}
 		}
 

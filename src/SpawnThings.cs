@@ -54,14 +54,10 @@ public class SpawnThings : MonoBehaviour
 	}
 
 	float randomNumber (){
-		float i = Random.Range (0.1f, max);
-
-		return i;
+		return Random.Range (0.1f, max);
 	}
 
 	float randomRotation (){
-		float i = Random.Range (0f, 359f);
-
-		return i;
+		return Random.Range (0f, 359f);
 	}
 }
