@@ -190,7 +190,7 @@ public static class Application {
     /// <summary>The GAME_SAVE_PATH setting, or a folder under the temporary folder; the folder is made if it is missing.</summary>
     public static string persistentDataPath {
         get {
-            var path = Environment.GetEnvironmentVariable("GAME_SAVE_PATH") ?? Path.Combine(Path.GetTempPath(), "game-saves") + "/";
+            var path = Environment.GetEnvironmentVariable("GAME_SAVE_PATH") ?? Path.Combine(Path.GetTempPath(), "game-saves");
             Directory.CreateDirectory(path);
             return path;
         }
